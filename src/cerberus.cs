@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class cerberus : monster 
+{
+	public override void onDieAni()
+	{
+		refGun.skillGunBomb();
+	}
+}

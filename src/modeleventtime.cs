@@ -1,0 +1,13 @@
+using UnityEngine;
+using SampleClassLibrary;
+
+public class modeleventtime
+{
+	public modeleventtime()
+	{
+	}
+
+	public string name { get; set; }
+	public bool isDay { get; set; }
+	public string day { get; set; }
+}
