@@ -243,6 +243,12 @@ public class controlEnemy : baseGameObject {
 					else if("drone" == enemyData.name){
 						zombieModel = nEnemy.AddComponent<drone>();
 					}
+					else if("Prisoner" == enemyData.name){
+						zombieModel = nEnemy.AddComponent<prisoner>();
+					}
+					else if("BARGHEST" == enemyData.name){
+						zombieModel = nEnemy.AddComponent<barghest>();
+					}
 					else if(eEnemyType.robot == enemyData.type) {
 						zombieModel = nEnemy.AddComponent<robot>();
 					}

@@ -1,0 +1,4 @@
+public class modelshield {
+	public int lv { get; set; }
+	public int def { get; set; }
+}
