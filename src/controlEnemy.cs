@@ -392,7 +392,7 @@ public class controlEnemy : baseGameObject {
 	}
 
 	public void bombdamage(float fDamage) {
-		for(int i = 0 ; i < m_listEnemy.Count ; ++ i) {
+		for(int i = m_listEnemy.Count - 1 ; i >= 0 ; -- i) {
 			m_listEnemy[i].skilldamage(fDamage);
 		}
 	}
