@@ -20,17 +20,17 @@ namespace UnityEngine {
 	public class Rigidbody : Component {
 		public bool isKinematic { get; set; }
 		public bool useGravity { get; set; }
-		public Vector3 force { get; private set; }
+		Vector3 m_force;
 
-		public void AddForce(Vector3 force) { this.force = this.force + force; }
+		public void AddForce(Vector3 force) { m_force = m_force + force; }
 	}
 
 	public class Animator : Behaviour {
-		public string state { get; private set; }
-		public string trigger { get; private set; }
+		string m_state;
+		string m_trigger;
 
-		public void Play(string stateName) { state = stateName; }
-		public void SetTrigger(string name) { trigger = name; }
+		public void Play(string stateName) { m_state = stateName; }
+		public void SetTrigger(string name) { m_trigger = name; }
 	}
 
 	public class Material : Object {
@@ -57,9 +57,9 @@ namespace UnityEngine {
 		public AudioClip clip { get; set; }
 		public bool loop { get; set; }
 		public bool playOnAwake { get; set; }
-		public bool isPlaying { get; private set; }
+		bool m_bPlaying;
 
-		public void Play() { isPlaying = true; }
+		public void Play() { m_bPlaying = true; }
 	}
 
 	public class TextAsset : Object {

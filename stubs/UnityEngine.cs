@@ -257,7 +257,6 @@ namespace UnityEngine {
 
 		public static void Tick(float deltaTime) {
 			Time.deltaTime = deltaTime;
-			Time.time += deltaTime;
 			GameObject[] list = s_listScene.ToArray();
 			run(list, true);
 			run(list, false);
