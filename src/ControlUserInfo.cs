@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Globalization;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -281,7 +282,7 @@ public class ControlUserInfo
 
 	public float getExp(int iLv)
 	{
-		return 100f * Mathf.Pow(expPow, iLv+1);
+		return 100f * Mathf.Pow(expPow, iLv);
 	}
 
 	public bool addExp(int iExp)
@@ -326,7 +327,7 @@ public class ControlUserInfo
 		dicData["itemfreeze"] = itemFreeze.ToString();
 		dicData["iteminfinity"] = itemInfinity.ToString();
 		dicData["itemReloadFree"] = itemReloadFree.ToString();
-		dicData["hearttime"] = saveHeartTime.ToString();
+		dicData["hearttime"] = saveHeartTime.ToString(CultureInfo.InvariantCulture);
 
 		dicData["getAchievementReward"] = string.Join(",", listGetAchievement.ToArray());
 		dicData["cleareventstage"] = string.Join(",", listClearEventStage.ToArray());
@@ -429,7 +430,7 @@ public class ControlUserInfo
 			if(dicData.ContainsKey("hearttime"))
 			{
 				string strTime = dicData["hearttime"];
-				saveHeartTime = DateTime.Parse(strTime);
+				saveHeartTime = DateTime.Parse(strTime, CultureInfo.InvariantCulture);
 			}
 
 			if(dicData.ContainsKey("getAchievementReward"))

@@ -80,7 +80,7 @@ public class controlGame : baseGameObject
 			}
 		}
 		
-		if(0 > hp)
+		if(0 >= hp)
 		{
 			hp = 0;
 			refScnGame.isSuccess = false;

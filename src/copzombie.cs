@@ -22,10 +22,10 @@ public class copzombie : zombie
 	}
 	protected override void setDieRigidBody()
 	{
-		stopik();
 		m_tShield.parent = transform;
 		m_gShield.useGravity = true;
 		m_gShield.isKinematic = false;
+		stopik();
 	}
 
 	public void playik()

@@ -279,6 +279,7 @@ public class enemy : baseGameObject {
             this.m_sColor = Color.blue;
             m_cTargetColor = Color.blue;
             localtime.localTimeScale = 0.1f;
+            m_fFreezeTime = FreezingTime;
 
         } else if ( sGun.type == eGunType.Special ) {
             this.m_sColor = Color.yellow;

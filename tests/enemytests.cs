@@ -93,13 +93,16 @@ public class enemytests {
 	}
 
 	[Fact]
-	public void RobotGunSlowsOnlyTheEnemyHitUntilItsNextUpdate() {
+	public void RobotGunSlowsOnlyTheEnemyHitForTwoSeconds() {
 		scnGame scene = stage.play();
 		List<enemy> list = stage.spawn(scene, "zombie", "zombie");
 		list[0].damage(Vector3.zero, stage.gun(2), eDamageState.non);
 		Assert.Equal(0.1f, list[0].localtime.timeScale);
 		Assert.Equal(1, list[1].localtime.timeScale);
-		stage.tick(1);
+		// the freeze counts down 0.02 s an update
+		stage.tick(90);
+		Assert.Equal(0.1f, list[0].localtime.timeScale);
+		stage.tick(20);
 		Assert.Equal(1, list[0].localtime.timeScale);
 	}
 

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -16,15 +18,24 @@ public class profiletests {
 		Assert.True(user.addExp(300));
 		Assert.Equal(2, user.Lv);
 		Assert.Equal(90 * 1.3f, user.Hp, 3);
+		Assert.Equal(400, user.NextExp);
+		Assert.Equal(0.75f, user.expPer());
 		user.addGold(234);
 		user.getHaveGun(user.getSelectGun(1)).lvUpgrade = 2;
 		user.changeSelectGun(0, 1);
 		Assert.True(user.clearStage());
 		user.addAchievement(new modelachievement { name = eAchievement.kill, value = 5 });
+		user.saveHeartTime = new DateTime(2026, 12, 25, 22, 33, 15);
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("en-US");
 		user.save();
 
+		// the device's region changed between save and load
 		Engine.Clear();
-		ControlUserInfo loaded = stage.user;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		ControlUserInfo loaded;
+		try { loaded = stage.user; } finally { CultureInfo.CurrentCulture = culture; }
+		Assert.Equal(user.saveHeartTime, loaded.saveHeartTime);
 		Assert.NotSame(user, loaded);
 		Assert.Equal(300, (int)loaded.Exp);
 		Assert.Equal(1234, (int)loaded.Gold);
