@@ -188,13 +188,13 @@ public class ControlUserInfo
 		listHaveGun.Add(sGun2);
 
 		dicSelectGun.Clear();
-		ControlData ctDaTaControl = Singleton<GameManager>.Instance.ctData;
-		dicSelectGun.Add(0, ctDaTaControl.getGun(sGun0.id));
-		dicSelectGun.Add(1, ctDaTaControl.getGun(sGun1.id));
-		dicSelectGun.Add(2, ctDaTaControl.getGun(sGun2.id));
+		ControlData ctData = Singleton<GameManager>.Instance.ctData;
+		dicSelectGun.Add(0, ctData.getGun(sGun0.id));
+		dicSelectGun.Add(1, ctData.getGun(sGun1.id));
+		dicSelectGun.Add(2, ctData.getGun(sGun2.id));
 
 		listClearStage.Clear();
-		for(int i=0 ; i<ctDaTaControl.getTotalChapter() ; i++)
+		for(int i=0 ; i<ctData.getTotalChapter() ; i++)
 		{
 			listClearStage.Add(0);
 		}

@@ -74,7 +74,7 @@ public class controlEnemy : baseGameObject {
 		for(int i = 0 ; i < listEnumEnemy.Count ; ++ i) {
 			string strName = listEnumEnemy[i];
 			modelenemy enemyData = m_sData.getEnemy(strName);
-			StartCoroutine(assetLoader.ILoadResoruces(enemyData.nameFolder, delegate(Object asset) {
+			StartCoroutine(assetLoader.ILoadResources(enemyData.nameFolder, delegate(Object asset) {
 				dicEnemy[strName] = asset as GameObject;
 				var enemyRef = dicEnemy[strName];
 				++iCompleteCnt;
@@ -301,19 +301,19 @@ public class controlEnemy : baseGameObject {
 		bool isColor = false;
 		if(isContainDiplodocus) {
 			isColor = true;
-			m_fItemColotTime -= Time.deltaTime;
+			m_fItemColorTime -= Time.deltaTime;
 			if(isItemColor) {
-				m_cItem = Color.Lerp(m_cItem, Color.black, 1 - (0.5f - m_fItemColotTime) * 2);
-				if(0 > m_fItemColotTime) {
+				m_cItem = Color.Lerp(m_cItem, Color.black, 1 - (0.5f - m_fItemColorTime) * 2);
+				if(0 > m_fItemColorTime) {
 					isItemColor = false;
-					m_fItemColotTime = 0.5f;
+					m_fItemColorTime = 0.5f;
 				}
 			}
 			else {
-				m_cItem = Color.Lerp(m_cItem, Color.gray, 1 - (0.5f - m_fItemColotTime) * 2);
-				if(0 > m_fItemColotTime) {
+				m_cItem = Color.Lerp(m_cItem, Color.gray, 1 - (0.5f - m_fItemColorTime) * 2);
+				if(0 > m_fItemColorTime) {
 					isItemColor = true;
-					m_fItemColotTime = 0.5f;
+					m_fItemColorTime = 0.5f;
 				}
 			}
 		}
@@ -339,7 +339,7 @@ public class controlEnemy : baseGameObject {
 		new Vector3(-7f, 10f, 120f),
 	};
 
-	protected float m_fItemColotTime {
+	protected float m_fItemColorTime {
 		get;
 		set;
 	}

@@ -20,11 +20,11 @@ public class controlGameAssets : baseGameObject
 	private List<enemyfire> poolEnemyFire = new List<enemyfire>();
 	
 
-	bool isCompletAsset{get;set;}
+	bool isCompleteAsset{get;set;}
 	bool isCompleteSound{get;set;}
 	public void loadAsset()
 	{	
-		isCompletAsset = false;
+		isCompleteAsset = false;
 		isCompleteSound = false;
 		loadAssetData();
 		loadSound();
@@ -68,7 +68,7 @@ public class controlGameAssets : baseGameObject
 			}
 		}
 	}
-	void destoryGunEffect()
+	void destroyGunEffect()
 	{
 		foreach(var iter in dicGunEffect)
 		{
@@ -94,7 +94,7 @@ public class controlGameAssets : baseGameObject
 	}
 	public void loadGunEffect(Dictionary<int,modelgun> dicSelectGun)
 	{
-		destoryGunEffect();
+		destroyGunEffect();
 		int loadeffcnt = 5;
 		for(int i=0; i < 2 ; ++i)
 		{
@@ -166,14 +166,14 @@ public class controlGameAssets : baseGameObject
 		{
 			string strKey = iter.Key;
 			string strName = iter.Value;
-			StartCoroutine(assetLoader.ILoadResoruces(strName, delegate(UnityEngine.Object asset) {
+			StartCoroutine(assetLoader.ILoadResources(strName, delegate(UnityEngine.Object asset) {
 				iLoadCnt++;
 				dicAsset.Add(strKey,asset as GameObject);
 
 				if(dicAssetName.Count <= iLoadCnt)
 				{
-					isCompletAsset = true;
-					if(isCompletAsset && isCompleteSound)
+					isCompleteAsset = true;
+					if(isCompleteAsset && isCompleteSound)
 					{
 						refScnGame.isCompleteAsset = true;
 					}
@@ -219,7 +219,7 @@ public class controlGameAssets : baseGameObject
 			sfxGame eTemp = iter.Key;
 			string strName = iter.Value;
 
-			StartCoroutine(assetLoader.ILoadResoruces(strName, delegate(UnityEngine.Object asset) {
+			StartCoroutine(assetLoader.ILoadResources(strName, delegate(UnityEngine.Object asset) {
 				AudioClip ac = asset as AudioClip;
 				iLoadCnt++;
 
@@ -234,7 +234,7 @@ public class controlGameAssets : baseGameObject
 				if(dicSoundName.Count <= iLoadCnt)
 				{
 					isCompleteSound = true;
-					if(isCompletAsset && isCompleteSound)
+					if(isCompleteAsset && isCompleteSound)
 					{
 						refScnGame.isCompleteAsset = true;
 					}
@@ -304,7 +304,7 @@ public class controlGameAssets : baseGameObject
 		return null;
 	}
 	
-	public Transform SpawnTraile(string strName,Vector3 pos ,Quaternion rot, Transform parent, RaycastHit hit,modelgun sGun)
+	public Transform SpawnTrail(string strName,Vector3 pos ,Quaternion rot, Transform parent, RaycastHit hit,modelgun sGun)
 	{
 		Transform tTemp = dicGunEffect[strName];
 		for(int index = 0 ; index < poolProjecteffect[tTemp].Length ; index++)

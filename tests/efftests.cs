@@ -15,7 +15,7 @@ public class efftests {
 		Assert.InRange(impact.localScale.x, 3.6f, 4.4f);
 
 		RaycastHit hit = new RaycastHit { point = new Vector3(0, 0, 35) };
-		Transform trail = assets.SpawnTraile("trail", Vector3.zero, default(Quaternion), null, hit, stage.gun(0));
+		Transform trail = assets.SpawnTrail("trail", Vector3.zero, default(Quaternion), null, hit, stage.gun(0));
 		stage.tick(3);
 		Assert.True(trail.gameObject.activeSelf);
 		Assert.True(muzzle.gameObject.activeSelf);
