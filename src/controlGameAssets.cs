@@ -105,46 +105,46 @@ public class controlGameAssets : baseGameObject
 			if(false == pooleffect.ContainsKey(dicGunEffect[sGun.effmuzzle]))
 			{
 				GameObject go = dicGunEffect[sGun.effmuzzle].gameObject;
-				effSpawn[] mem = new effSpawn[loadeffcnt];
+				effSpawn[] eff = new effSpawn[loadeffcnt];
 				for(int count = 0 ; count < loadeffcnt ; count++)
 				{
 					Transform oTemp = GameObject.Instantiate(dicGunEffect[sGun.effmuzzle]) as Transform;
 					effSpawn e = oTemp.gameObject.AddComponent<effSpawn>();
 					oTemp.gameObject.SetActive(false);
 					oTemp.parent = transform;
-					mem[count] = e;
+					eff[count] = e;
 				}
-				pooleffect.Add(dicGunEffect[sGun.effmuzzle],mem);
+				pooleffect.Add(dicGunEffect[sGun.effmuzzle],eff);
 			}
 
 			if(false == poolProjecteffect.ContainsKey(dicGunEffect[sGun.efftrail]))
 			{
 				GameObject go = dicGunEffect[sGun.efftrail].gameObject;
-				effSpawnTrail[] mem = new effSpawnTrail[loadeffcnt];
+				effSpawnTrail[] eff = new effSpawnTrail[loadeffcnt];
 				for(int count = 0 ; count < loadeffcnt ; count++)
 				{
 					Transform oTemp = GameObject.Instantiate(dicGunEffect[sGun.efftrail]) as Transform;
 					effSpawnTrail e = oTemp.gameObject.AddComponent<effSpawnTrail>();
 					oTemp.gameObject.SetActive(false);
 					oTemp.parent = transform;
-					mem[count] = e;
+					eff[count] = e;
 				}
-				poolProjecteffect.Add(dicGunEffect[sGun.efftrail],mem);
+				poolProjecteffect.Add(dicGunEffect[sGun.efftrail],eff);
 			}
 
 			if(false == pooleffect.ContainsKey(dicGunEffect[sGun.effimpact]))
 			{
 				GameObject go = dicGunEffect[sGun.effimpact].gameObject;
-				effSpawn[] mem = new effSpawn[loadeffcnt];
+				effSpawn[] eff = new effSpawn[loadeffcnt];
 				for(int count = 0 ; count < loadeffcnt ; count++)
 				{
 					Transform oTemp = GameObject.Instantiate(dicGunEffect[sGun.effimpact]) as Transform;
 					effSpawn e = oTemp.gameObject.AddComponent<effSpawn>();
 					oTemp.gameObject.SetActive(false);
 					oTemp.parent = transform;
-					mem[count] = e;
+					eff[count] = e;
 				}
-				pooleffect.Add(dicGunEffect[sGun.effimpact],mem);
+				pooleffect.Add(dicGunEffect[sGun.effimpact],eff);
 			}
 		}
 	}

@@ -102,8 +102,8 @@ public class dragon : monster
 
 		Vector3 vDir = transform.position - refControlMove.transform.position;
 		Vector3 vDir2 = vPoint - transform.position;		
-		float xx=vDir.magnitude;
-		Vector3 vDir1=vDir/xx;
+		float fMagnitude=vDir.magnitude;
+		Vector3 vDir1=vDir/fMagnitude;
 		vDir1.x += vDir2.normalized.x;
 		
 		Rigidbody[] listRigid = GetComponentsInChildren<Rigidbody>();

@@ -323,8 +323,8 @@ public class enemy : baseGameObject {
             }
         }
 
-        Rigidbody[] list2 = GetComponentsInChildren<Rigidbody>( );
-        foreach ( Rigidbody c in list2 ) {
+        Rigidbody[] listRigid = GetComponentsInChildren<Rigidbody>( );
+        foreach ( Rigidbody c in listRigid ) {
             if ( bOn ) {
                 c.isKinematic = false;
                 c.useGravity = true;
@@ -338,7 +338,7 @@ public class enemy : baseGameObject {
     protected virtual void reactionDie( Vector3 vPoint, bool isHead ) {
         this.m_aAni.enabled = false;
         this.setRagdoll( true );
-        Rigidbody[] list2 = GetComponentsInChildren<Rigidbody>( );
+        Rigidbody[] listRigid = GetComponentsInChildren<Rigidbody>( );
 
         Vector3 vFrom = this.transform.position - this.refControlMove.transform.position;
         Vector3 vTo = vPoint - this.transform.position;
@@ -356,7 +356,7 @@ public class enemy : baseGameObject {
             vDirection.y = 0.30f;
         }
 
-        foreach ( Rigidbody rigid in list2 ) {
+        foreach ( Rigidbody rigid in listRigid ) {
             rigid.AddForce( vDirection * fPower );
         }
     }

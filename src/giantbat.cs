@@ -99,7 +99,7 @@ public class giantbat : monster {
     protected override void reactionDie( Vector3 vPoint, bool isHead ) {
         this.m_aAni.enabled = false;
         this.setRagdoll( true );
-        Rigidbody[] list2 = GetComponentsInChildren<Rigidbody>();
+        Rigidbody[] listRigid = GetComponentsInChildren<Rigidbody>();
 
         Vector3 vFrom = this.transform.position - this.refControlMove.transform.position;
         Vector3 vTo = vPoint - this.transform.position;
@@ -117,7 +117,7 @@ public class giantbat : monster {
             vDirection.y = -0.30f;
         }
 
-        foreach ( Rigidbody rigid in list2 ) {
+        foreach ( Rigidbody rigid in listRigid ) {
             rigid.AddForce( vDirection * fPower );
         }
     }
