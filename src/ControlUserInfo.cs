@@ -270,7 +270,7 @@ public class ControlUserInfo
 
 		for(int i=1 ; i<=nMaxLevel ; i++)
 		{
-			float lv = 100f * Mathf.Pow(expPow, (float)i);
+			float lv = 100f * Mathf.Pow(expPow, i);
 			if(lv > iExp)
 			{
 				return i;

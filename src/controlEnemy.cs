@@ -168,7 +168,7 @@ public class controlEnemy : baseGameObject {
 		nEnemy.position = vPos;
 		enemyModel.initWarPos();
 	
-		var spike = (GameObject)GameObject.Instantiate(refControlAsset.getAsset("earthspike"));
+		var spike = GameObject.Instantiate(refControlAsset.getAsset("earthspike"));
 		spike.transform.position = enemyModel.transform.position;
 		Destroy(spike, 2f);
 	}
@@ -261,7 +261,7 @@ public class controlEnemy : baseGameObject {
 					zombieModel.onAni();
 
 					if("Mortimer" == enemyData.name || "LACODON" == enemyData.name) {
-						var spike = (GameObject)GameObject.Instantiate(refControlAsset.getAsset("earthspike"));
+						var spike = GameObject.Instantiate(refControlAsset.getAsset("earthspike"));
 						spike.transform.position = zombieModel.transform.position;
 						Destroy(spike, 2f);
 					}

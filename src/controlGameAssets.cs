@@ -40,7 +40,7 @@ public class controlGameAssets : baseGameObject
 		GameObject go = Resources.Load("game/assets/effect/enemyfire") as GameObject;
 		for(int cnt = 0 ; cnt < 7 ; cnt++)
 		{
-			GameObject oTemp = GameObject.Instantiate(go) as GameObject;
+			GameObject oTemp = GameObject.Instantiate(go);
 			enemyfire e = oTemp.AddComponent<enemyfire>();
 			poolEnemyFire.Add(e);
 		}
@@ -104,11 +104,10 @@ public class controlGameAssets : baseGameObject
 			loadeffcnt = 10;
 			if(false == pooleffect.ContainsKey(dicGunEffect[sGun.effmuzzle]))
 			{
-				GameObject go = dicGunEffect[sGun.effmuzzle].gameObject;
 				effSpawn[] eff = new effSpawn[loadeffcnt];
 				for(int count = 0 ; count < loadeffcnt ; count++)
 				{
-					Transform oTemp = GameObject.Instantiate(dicGunEffect[sGun.effmuzzle]) as Transform;
+					Transform oTemp = GameObject.Instantiate(dicGunEffect[sGun.effmuzzle]);
 					effSpawn e = oTemp.gameObject.AddComponent<effSpawn>();
 					oTemp.gameObject.SetActive(false);
 					oTemp.parent = transform;
@@ -119,11 +118,10 @@ public class controlGameAssets : baseGameObject
 
 			if(false == poolProjecteffect.ContainsKey(dicGunEffect[sGun.efftrail]))
 			{
-				GameObject go = dicGunEffect[sGun.efftrail].gameObject;
 				effSpawnTrail[] eff = new effSpawnTrail[loadeffcnt];
 				for(int count = 0 ; count < loadeffcnt ; count++)
 				{
-					Transform oTemp = GameObject.Instantiate(dicGunEffect[sGun.efftrail]) as Transform;
+					Transform oTemp = GameObject.Instantiate(dicGunEffect[sGun.efftrail]);
 					effSpawnTrail e = oTemp.gameObject.AddComponent<effSpawnTrail>();
 					oTemp.gameObject.SetActive(false);
 					oTemp.parent = transform;
@@ -134,11 +132,10 @@ public class controlGameAssets : baseGameObject
 
 			if(false == pooleffect.ContainsKey(dicGunEffect[sGun.effimpact]))
 			{
-				GameObject go = dicGunEffect[sGun.effimpact].gameObject;
 				effSpawn[] eff = new effSpawn[loadeffcnt];
 				for(int count = 0 ; count < loadeffcnt ; count++)
 				{
-					Transform oTemp = GameObject.Instantiate(dicGunEffect[sGun.effimpact]) as Transform;
+					Transform oTemp = GameObject.Instantiate(dicGunEffect[sGun.effimpact]);
 					effSpawn e = oTemp.gameObject.AddComponent<effSpawn>();
 					oTemp.gameObject.SetActive(false);
 					oTemp.parent = transform;

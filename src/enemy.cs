@@ -65,8 +65,7 @@ public class enemy : baseGameObject {
 
     protected virtual void initMap() {
         Vector3 vDirection = Vector3.down;
-        Vector3 vOrigin = new Vector3( transform.position.x, transform.position.y, transform.position.z );
-        vOrigin = transform.position;
+        Vector3 vOrigin = transform.position;
 
         Vector3 vSave = Vector3.zero;
         vSave.y = -5000.0f;
@@ -152,14 +151,14 @@ public class enemy : baseGameObject {
     public string enemyName {
         get {
             if ( null == this.m_sInfo ) return string.Empty;
-            return this.m_sInfo.name + "";
+            return this.m_sInfo.name;
         }
     }
 
     public float hpPer {
         get {
             if ( null == m_sInfo ) return 0;
-            return ( (float)m_fHp / m_fHpTotal );
+            return ( m_fHp / m_fHpTotal );
         }
     }
 

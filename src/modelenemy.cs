@@ -32,7 +32,7 @@ public class modelenemy : ICloneable
 	public string nameFolder
 	{
 		get{
-			return "Game/enemy/" + type.ToString() + "/" + name.ToString();
+			return "Game/enemy/" + type.ToString() + "/" + name;
 		}
 	}
 

@@ -124,8 +124,6 @@ public class modelgun : ICloneable {
 	/// レベルに応じたステータスの反映.
 	/// </summary>
 	public void setLv() {
-		ControlUserInfo cUser = GameManager.Instance.getUser();
-		haveguninfo hGun = cUser.getHaveGun(this);
 		curAtk = atk + atkup * lvUpgrade;
 		curBullet = bullet;
 		curTotalBullet = totalbullet;
@@ -157,7 +155,7 @@ public class modelgun : ICloneable {
 		get {
 			ControlUserInfo cUser = GameManager.Instance.getUser();
 			haveguninfo hGun = cUser.getHaveGun(this);
-			return (null == hGun) ? false : true;
+			return (null != hGun);
 		}
 	}
 

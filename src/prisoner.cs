@@ -8,7 +8,7 @@ public class prisoner : zombie {
     }
 
     public void skillGunBomb() {
-        GameObject fx = GameObject.Instantiate( refControlAsset.getAsset( "skillbomb" ) ) as GameObject;
+        GameObject fx = GameObject.Instantiate( refControlAsset.getAsset( "skillbomb" ) );
         fx.transform.parent = refCam.transform;
         fx.transform.position = this.transform.position;
         fx.transform.localScale = Vector3.one * 10;
