@@ -13,12 +13,10 @@ public class flytank : robot {
 
         Vector3 targetpos = m_vTarget;
         this.lookat( refControlMove.transform.position );
-        for ( int i = 0; i < 1; i++ ) {
-            float fDist = Vector3.Distance( targetpos, thispos );
-            if ( 2.0f > fDist ) {
-                this.setTargetPos( );
-                return;
-            }
+        float fDist = Vector3.Distance( targetpos, thispos );
+        if ( 2.0f > fDist ) {
+            this.setTargetPos( );
+            return;
         }
 
         Vector3 vForce = targetpos - this.transform.position;

@@ -52,12 +52,10 @@ public class gargoyle : monster {
 
         Vector3 targetpos = m_vTarget;
         targetpos.y = thispos.y;
-        for ( int i = 0; i < 1; i++ ) {
-            float fDist = Vector3.Distance( targetpos, thispos );
-            if ( 2.0f > fDist ) {
-                this.setTargetPos( );
-                return;
-            }
+        float fDist = Vector3.Distance( targetpos, thispos );
+        if ( 2.0f > fDist ) {
+            this.setTargetPos( );
+            return;
         }
 
 
