@@ -8,7 +8,7 @@ public class pgPurchase : pageMenu {
 			Exit ();
 		}
 		if("btnyes" == oBtn.name){
-			if(refMenuInfo.selectPurchase == 0){
+			if(refMenuInfo.selectPurchase == ePurchase.gun){
 				purchaseGun ();
 			}else if(refMenuInfo.selectPurchase == ePurchase.gunslot){
 				purchaseGunSlot();
@@ -96,7 +96,7 @@ public class pgPurchase : pageMenu {
 	}
 
 	private void purchaseGun(){
-		if(refMenuInfo.selectGun.purchase == 0){
+		if(refMenuInfo.selectGun.purchase == eMoney.dia){
 			if(m_sUserInfo.Dia < refMenuInfo.selectGun.purchasevalue){
 				Exit ();
 				refMenuInfo.selectShop = eShopState.silver;
