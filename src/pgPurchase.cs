@@ -8,7 +8,7 @@ public class pgPurchase : pageMenu {
 			Exit ();
 		}
 		if("btnyes" == oBtn.name){
-			if(refMenuInfo.selectPurchase == ePurchase.gun){
+			if(refMenuInfo.selectPurchase == 0){
 				purchaseGun ();
 			}else if(refMenuInfo.selectPurchase == ePurchase.gunslot){
 				purchaseGunSlot();
@@ -96,7 +96,7 @@ public class pgPurchase : pageMenu {
 	}
 
 	private void purchaseGun(){
-		if(refMenuInfo.selectGun.purchase == eMoney.dia){
+		if(refMenuInfo.selectGun.purchase == 0){
 			if(m_sUserInfo.Dia < refMenuInfo.selectGun.purchasevalue){
 				Exit ();
 				refMenuInfo.selectShop = eShopState.silver;
