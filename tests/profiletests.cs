@@ -27,14 +27,16 @@ public class profiletests {
 		user.addAchievement(new modelachievement { name = eAchievement.kill, value = 5 });
 		user.saveHeartTime = new DateTime(2026, 12, 25, 22, 33, 15);
 		CultureInfo culture = CultureInfo.CurrentCulture;
-		CultureInfo.CurrentCulture = new CultureInfo("en-US");
-		user.save();
-
-		// the device's region changed between save and load
-		Engine.Clear();
-		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		ControlUserInfo loaded;
-		try { loaded = stage.user; } finally { CultureInfo.CurrentCulture = culture; }
+		try {
+			CultureInfo.CurrentCulture = new CultureInfo("en-US");
+			user.save();
+
+			// the device's region changed between save and load
+			Engine.Clear();
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			loaded = stage.user;
+		} finally { CultureInfo.CurrentCulture = culture; }
 		Assert.Equal(user.saveHeartTime, loaded.saveHeartTime);
 		Assert.NotSame(user, loaded);
 		Assert.Equal(300, (int)loaded.Exp);
